@@ -42,8 +42,8 @@ namespace Indicator
             string output = "";
 
             char c = (char)args.KeyCode;
-            // Starts from the key code and subtracts each held modifier's code; anything left over
-            // means a non-modifier key is part of the combination.
+            // Starts from the key code and subtracts a held modifier's code when that modifier is the
+            // key itself; anything left over means a non-modifier key is part of the combination.
             int keysUsed = c;
 
              if (args.Alt)
@@ -51,7 +51,7 @@ namespace Indicator
                  output += "Alt";
                  // 18 is the Menu (Alt) key code, so Alt pressed alone leaves zero and no extra
                  // key is shown.
-                 keysUsed -= 18;
+                 if (c == 18) keysUsed -= 18;
              }
             
              if (args.Control)
@@ -61,7 +61,7 @@ namespace Indicator
                  else
                      output += "Control";
                  // 17 is the ControlKey code; Control pressed alone leaves zero.
-                 keysUsed -= 17;
+                 if (c == 17) keysUsed -= 17;
              }
 
             if (args.Shift)
@@ -71,7 +71,7 @@ namespace Indicator
                 else
                     output += "Shift";
                 // 16 is the ShiftKey code; Shift pressed alone leaves zero.
-                keysUsed -= 16;
+                if (c == 16) keysUsed -= 16;
             }
             
             if (keysUsed > 0)

@@ -20,6 +20,8 @@ namespace Indicator.Tests
         {
             Assert.Equal("Control + A", EventHelper.KeyEventArgsToDisplayString(new KeyEventArgs(Keys.Control | Keys.A)));
             Assert.Equal("Control", EventHelper.KeyEventArgsToDisplayString(new KeyEventArgs(Keys.Control | Keys.ControlKey)));
+            Assert.Equal("Alt + Tab", EventHelper.KeyEventArgsToDisplayString(new KeyEventArgs(Keys.Alt | Keys.Tab)));
+            Assert.Equal("Control + Shift", EventHelper.KeyEventArgsToDisplayString(new KeyEventArgs(Keys.Control | Keys.Shift | Keys.ShiftKey)));
         }
 
         [Fact]
