@@ -41,17 +41,16 @@ namespace Indicator
         {
             string output = "";
 
-            char c = (char)args.KeyCode;
             // Starts from the key code and subtracts a held modifier's code when that modifier is the
             // key itself; anything left over means a non-modifier key is part of the combination.
-            int keysUsed = c;
+            int keysUsed = (int)args.KeyCode;
 
              if (args.Alt)
              {
                  output += "Alt";
-                 // 18 is the Menu (Alt) key code, so Alt pressed alone leaves zero and no extra
+                 // Menu is the Alt key's code, so Alt pressed alone leaves zero and no extra
                  // key is shown.
-                 if (c == 18) keysUsed -= 18;
+                 if (args.KeyCode == Keys.Menu) keysUsed -= (int)Keys.Menu;
              }
             
              if (args.Control)
@@ -60,8 +59,8 @@ namespace Indicator
                      output += " + Control";
                  else
                      output += "Control";
-                 // 17 is the ControlKey code; Control pressed alone leaves zero.
-                 if (c == 17) keysUsed -= 17;
+                 // Control pressed alone leaves zero.
+                 if (args.KeyCode == Keys.ControlKey) keysUsed -= (int)Keys.ControlKey;
              }
 
             if (args.Shift)
@@ -70,8 +69,8 @@ namespace Indicator
                     output += " + Shift";
                 else
                     output += "Shift";
-                // 16 is the ShiftKey code; Shift pressed alone leaves zero.
-                if (c == 16) keysUsed -= 16;
+                // Shift pressed alone leaves zero.
+                if (args.KeyCode == Keys.ShiftKey) keysUsed -= (int)Keys.ShiftKey;
             }
             
             if (keysUsed > 0)
