@@ -96,8 +96,7 @@ namespace Indicator
             //Check that it is a Key event string
             if (strings[0] == "K")
             {
-                int keycode = Int32.Parse(strings[4]);
-                Keys keys = (Keys) keycode;
+                Keys keys = (Keys) Int32.Parse(strings[4]);
 
                 bool alt = Boolean.Parse(strings[1]);
                 if (alt) keys |= Keys.Alt;
@@ -108,8 +107,7 @@ namespace Indicator
                 bool shift = Boolean.Parse(strings[3]);
                 if (shift) keys |= Keys.Shift;
 
-                KeyEventArgs args = new KeyEventArgs(keys);
-                return args;
+                return new KeyEventArgs(keys);
             }
 
             // Returns null for any string not tagged "K".
@@ -127,8 +125,7 @@ namespace Indicator
             if(control) key |= Keys.Control;
             if(shift) key |= Keys.Shift;
 
-            KeyEventArgs args = new KeyEventArgs(key);
-            return args;
+            return new KeyEventArgs(key);
         }
     }
 }

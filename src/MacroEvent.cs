@@ -67,9 +67,7 @@ namespace Indicator
 
             if (aArgs is KeyEventArgs)
             {
-                KeyEventArgs a = aArgs as KeyEventArgs;
-
-                return EventHelper.KeyEventArgsToSaveString(a);
+                return EventHelper.KeyEventArgsToSaveString((KeyEventArgs)aArgs);
             }
 
             return sb.ToString();
@@ -109,8 +107,7 @@ namespace Indicator
 
                 int delta = Convert.ToInt32(strings[5]);
 
-                MouseEventArgs aArgs = new MouseEventArgs(button, clicks, X_Position, Y_Position, delta);
-                return aArgs;
+                return new MouseEventArgs(button, clicks, X_Position, Y_Position, delta);
             }
 
             else if (strings[0].Equals("K"))
