@@ -2,13 +2,13 @@ using System;
 
 namespace Indicator
 {
+    /// <summary>
+    /// Current mode of the macro recorder, from idle through recording and stopping to
+    /// playback.
+    /// </summary>
     [Serializable]
     public enum MacroState
     {
-        /// <summary>
-        /// Current mode of the macro recorder, from idle through recording and stopping to
-        /// playback.
-        /// </summary>
         None, Recording, Stopping, Playing
     }
 }
